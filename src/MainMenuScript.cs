@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class MainMenuScript : MonoBehaviour {
+	public bool mainMenuAway;
+
+	/// <summary>
+	/// These methods have no callers shown; the names suggest animation events.
+	/// </summary>
+	void SetMainMenuAwayBoolTrue()
+	{
+		mainMenuAway = true;
+	}
+
+	void SetMainMenuAwayBoolFalse()
+	{
+		mainMenuAway = false;
+	}
+
+	void SlideInGamePlayButtons()
+	{
+		if (GameController.gameCntrlScr.isArcade)
+		{
+			GameplayButtonsScript.ptr.SlideInGameplayButtonsMain();
+		}
+	}
+
+	void SlideOutGamePlayButtons()
+	{
+		if (!GameController.gameCntrlScr.isArcade)
+		{
+			GameplayButtonsScript.ptr.SlideOutGameplayButtonsMain();
+		}
+	}
+}
