@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class LevelUpMeter : MonoBehaviour {
-	public long inc;
+	public float inc;
 
 	public static LevelUpMeter ptr;
 
@@ -17,7 +17,7 @@ public class LevelUpMeter : MonoBehaviour {
 	public void RestartLevelupMeter()
 	{
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		//This val can be used because spawn freqency is not changeable. If it is, it must be float.
+		//A float, as levelUpFrequency is one.
 		inc = (100 / GameController.gameCntrlScr.levelUpFrequency);
 	}
 
