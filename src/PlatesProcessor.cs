@@ -252,7 +252,7 @@ public class PlatesProcessor : MonoBehaviour
     {
         comboClockRunning3x = false;
         StopCoroutine("StartComboClock3x");
-        StopCoroutine("Combo6xProcessing3x");
+        StopCoroutine("ComboProcessing3x");
         comboCounter3x = 0;
         comboTime3x = 0;
         done3x = false;
@@ -305,7 +305,7 @@ public class PlatesProcessor : MonoBehaviour
     {
         comboClockRunning6x = false;
         StopCoroutine("StartComboClock6x");
-        StopCoroutine("Combo6xProcessing6x");
+        StopCoroutine("ComboProcessing6x");
         comboCounter6x = 0;
         comboTime6x = 0;
         done4x = false;

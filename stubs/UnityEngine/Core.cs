@@ -164,7 +164,7 @@ namespace UnityEngine
 			steppedFrame = Engine.frameCount;
 			until = null;
 			resumeAt = 0;
-			if (!Engine.Guard(owner, name, () => done = !body.MoveNext()) ) done = true;
+			if (!Engine.Guard(owner, name, () => done |= !body.MoveNext())) done = true;
 			if (done) return;
 			if (body.Current is WaitForSeconds w) resumeAt = Time.time + w.seconds;
 			else if (body.Current is WaitUntil u) until = u.predicate;
@@ -216,6 +216,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			var live = behaviours.Where(b => b.enabled && b.gameObject.activeInHierarchy).ToList();
 			foreach (var b in live.Where(b => !b.started)) if (b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
+			Triggers();
 			foreach (var b in live) if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
 			foreach (var c in invokes.Where(c => c.at <= Time.time).ToList())
 			{
@@ -227,7 +228,6 @@ namespace UnityEngine
 			foreach (var r in routines.ToList()) if (!r.done && r.Ready()) r.Step();
 			routines.RemoveAll(r => r.done);
 			foreach (var o in objects.ToList()) if (o.activeInHierarchy) o.GetComponent<Animator>()?.Pose();
-			Triggers();
 			GUI.labels.Clear();
 			foreach (var b in live) if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnGUI");
 			Input.EndFrame();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,7 @@ public static class Play
 		string file = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".prefs");
 		File.WriteAllLines(file, prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
+		UnityEngine.Random.InitState(7);
 		Scene.Build();
 		Engine.Frame();
 		Do("wait 7");
@@ -30,4 +32,49 @@ public static class Play
 		finally { Console.SetOut(was); }
 		return output.ToString();
 	}
+}
+
+/// <summary>Moves and board set-ups for the run's tests.</summary>
+public static class Board
+{
+	public static readonly (string key, Vector3 way)[] Rolls = { ("up", Vector3.right), ("down", Vector3.left), ("left", Vector3.forward), ("right", Vector3.back) };
+
+	public static Vector3 You => CubeRoll.ptr.transform.position;
+
+	/// <summary>The colour of the player's face that points that way.</summary>
+	public static string Face(Vector3 way) =>
+		CubeRoll.ptr.GetComponentsInChildren<PlateCollisionCheck>().OrderByDescending(f => Vector3.Dot(f.transform.position - You, way)).First().tag;
+
+	/// <summary>A plate from the theme-0 pool on tile (x, z), claimed as PlatesProcessor.PlateGenMain claims it.</summary>
+	public static GameObject Plate(float x, float z, string colour)
+	{
+		var pp = PlatesProcessor.platesProcScr;
+		var parent = pp.plateParentPoolerObj.GetComponent<ObjectPooler>().GetPooledObject();
+		parent.transform.position = new Vector3(x, 0, z);
+		var plate = pp.platePoolerObj.GetComponent<ObjectPoolerAndMaterialTag>().GetPooledObject();
+		plate.tag = colour;
+		plate.transform.parent = parent.transform;
+		int tile = Mathf.RoundToInt((z + 6) / 4) * 4 + Mathf.RoundToInt((x + 6) / 4);
+		pp.list.Remove(tile);
+		pp.occList.Add(tile);
+		parent.SetActive(true);
+		plate.SetActive(true);
+		return plate;
+	}
+
+	/// <summary>A roll to a free tile next to the player.</summary>
+	public static (string key, Vector3 way) Next() => Rolls.First(r => Mathf.Abs((You + r.way * 4).x) < 7 && Mathf.Abs((You + r.way * 4).z) < 7 && Free(You + r.way * 4));
+
+	/// <summary>Puts a plate of the colour given (else the matching one) next to the player, then rolls onto it.</summary>
+	public static void CatchOne(string colour = null)
+	{
+		var (key, way) = Next();
+		Plate((You + way * 4).x, (You + way * 4).z, colour ?? Face(way));
+		Play.Do("key " + key + " 0.1", "wait 0.2");
+	}
+
+	static bool Free(Vector3 p) => !UnityEngine.Object.FindObjectsOfType<PlateExploder>().Any(e => (e.transform.position - new Vector3(p.x, e.transform.position.y, p.z)).magnitude < 1);
+
+	/// <summary>Starts an arcade run from the menu and waits for the cube.</summary>
+	public static void Arcade() => Play.Do("click GameController.PlayButton", "click GameController.ArcadeButton", "wait 1.5");
 }
