@@ -151,8 +151,9 @@ public static class Program
 			text.AppendLine("   " + string.Concat(Enumerable.Range(0, 4).Select(i => (cells.TryGetValue((i * 4 - 6, z), out var c) ? c : ".").PadRight(13))));
 		if (player != null)
 		{
-			var down = player.GetComponentsInChildren<PlateCollisionCheck>().OrderBy(f => f.transform.position.y).First();
-			text.AppendLine($"  you: at {Cell(player.transform.position)}, {down.tag} face down, health {player.playerHealth}");
+			string Face(Vector3 way) => player.GetComponentsInChildren<PlateCollisionCheck>().OrderByDescending(f => Vector3.Dot(f.transform.position - player.transform.position, way)).First().tag;
+			text.AppendLine($"  you: at {Cell(player.transform.position)}, {Face(Vector3.down)} face down, health {player.playerHealth}; " +
+				$"a roll puts down: up {Face(Vector3.right)}, down {Face(Vector3.left)}, left {Face(Vector3.forward)}, right {Face(Vector3.back)}");
 		}
 		return text.ToString();
 	}

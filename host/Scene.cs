@@ -92,8 +92,8 @@ public static class Scene
 		Art(tiles, typeof(MeshRenderer)).AddComponent<CombineMeshes>();
 		for (int i = 0; i < 16; i++) New("Tile", tiles, null, new Vector3(i % 4 * 4 - 6, 0, i / 4 * 4 - 6)).AddComponent<MeshFilter>();
 		var boundary = Art(New("Boundary", root));
-		foreach (var (tag, at, size) in new[] { ("UpperCollider", new Vector3(0, 2, 8.8f), new Vector3(18, 4, 1)), ("LowerCollider", new Vector3(0, 2, -8.8f), new Vector3(18, 4, 1)),
-			("LeftCollider", new Vector3(-8.8f, 2, 0), new Vector3(1, 4, 18)), ("RightCollider", new Vector3(8.8f, 2, 0), new Vector3(1, 4, 18)) })
+		foreach (var (tag, at, size) in new[] { ("UpperCollider", new Vector3(0, 2, 9), new Vector3(18, 4, 1)), ("LowerCollider", new Vector3(0, 2, -9), new Vector3(18, 4, 1)),
+			("LeftCollider", new Vector3(-9, 2, 0), new Vector3(1, 4, 18)), ("RightCollider", new Vector3(9, 2, 0), new Vector3(1, 4, 18)) })
 		{
 			var wall = Trigger(Art(New(tag, boundary, tag, at, size)));
 			wall.AddComponent<CollideFadeIn>();
@@ -158,12 +158,13 @@ public static class Scene
 		var plateParent = New("PlateParent", prefabs);
 		plateParent.AddComponent<ParentPlateScript>();
 		pp.plateParentPoolerObj = Pooler<ObjectPooler>(root, "PlateParentPooler", plateParent, 16).gameObject;
-		// A plate: a little smaller than a tile, held by its clips at its parent's place; the ExplodePlate
-		// clip counts down and blows it up late (NearingDeath 1.5 s, OnTheEdge 2.5 s, Death 3.25 s).
+		// A plate: a thin slab well inside its tile, held by its clips just under its floating parent, so only
+		// the face down touches it; the ExplodePlate clip counts down and blows it up late (NearingDeath 1.5 s,
+		// OnTheEdge 2.5 s, Death 3.25 s).
 		var plate = Trigger(Art(New("Plate", prefabs, "red")));
 		var plateAnim = plate.AddComponent<Animator>();
 		var exploder = plate.AddComponent<PlateExploder>();
-		plateAnim.Hold(Vector3.zero, new Vector3(3.2f, 1, 3.2f));
+		plateAnim.Hold(new Vector3(0, -0.3f, 0), new Vector3(2.4f, 0.4f, 2.4f));
 		plateAnim.OnBool("ExplodePlate", true, 3.3f, exploder, "PlayExplodeSound");
 		plateAnim.OnBool("ExplodePlate", true, 3.3f, exploder, "EnableKilling");
 		var platePooler = Pooler<ObjectPoolerAndMaterialTag>(root, "PlatePooler", plate, 36);
@@ -226,15 +227,16 @@ public static class Scene
 		// ---- the player: four theme skins of six coloured faces, then the trail ----
 		var player = New("Player", prefabs, "Player", Vector3.zero, new Vector3(4, 4, 4));
 		Trigger(player).AddComponent<CubeRoll>();
-		var faces = new[] { (Vector3.down, new Vector3(0.8f, 0.1f, 0.8f)), (Vector3.up, new Vector3(0.8f, 0.1f, 0.8f)), (Vector3.left, new Vector3(0.1f, 0.8f, 0.8f)),
-			(Vector3.right, new Vector3(0.1f, 0.8f, 0.8f)), (Vector3.back, new Vector3(0.8f, 0.8f, 0.1f)), (Vector3.forward, new Vector3(0.8f, 0.8f, 0.1f)) };
+		// Faces inset from the edges, so a face swinging past during a roll or a spin touches no plate.
+		var faces = new[] { (Vector3.down, new Vector3(0.7f, 0.25f, 0.7f)), (Vector3.up, new Vector3(0.7f, 0.25f, 0.7f)), (Vector3.left, new Vector3(0.25f, 0.7f, 0.7f)),
+			(Vector3.right, new Vector3(0.25f, 0.7f, 0.7f)), (Vector3.back, new Vector3(0.7f, 0.7f, 0.25f)), (Vector3.forward, new Vector3(0.7f, 0.7f, 0.25f)) };
 		for (int t = 0; t < 4; t++)
 		{
 			var skin = Art(New("Skin" + t, player));
 			for (int f = 0; f < 6; f++) Trigger(New(colours[f], skin, colours[f], faces[f].Item1 * 0.5f, faces[f].Item2)).AddComponent<PlateCollisionCheck>();
 		}
 		Art(New("Trail", player));
-		Trigger(New("LargeCollider", player, "PlayerColliderLarge", Vector3.zero, new Vector3(1.1f, 1.1f, 1.1f)));
+		Trigger(New("LargeCollider", player, "PlayerColliderLarge", Vector3.zero, new Vector3(1.3f, 1.3f, 1.3f)));
 		Art(New("Shadow", player)).AddComponent<PlayerShadow>();
 		gc.player = player;
 		var shield = Art(New("ShieldAura", root, "Shield", new Vector3(0, 200, 0)));
