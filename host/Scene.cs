@@ -205,11 +205,22 @@ public static class Scene
 		var spikes = New("SpikesHazard", root).AddComponent<SpikesHazardScript>();
 		spikes.gameProcessor = gcObj;
 		spikes.platesProcessor = pp.gameObject;
+		// A spike: eight spikes under the tile (the first one's box is the hit), then the shadow. Its clip: the
+		// shadow grows as a warning, the spikes burst up with a shake, sink, and the clip ends (Reset).
 		var spike = New("Spike", prefabs);
-		spike.AddComponent<Animator>();
-		spike.AddComponent<SpikeHazardScript>();
-		for (int i = 0; i < 8; i++) Trigger(Art(New("Spike" + i, spike))).AddComponent<SpikeScript>();
+		var spikeAnim = spike.AddComponent<Animator>();
+		var spikeScript = spike.AddComponent<SpikeHazardScript>();
+		var spikeHit = Trigger(Art(New("Spikes", spike, null, Vector3.zero, new Vector3(3, 1, 3))));
+		spikeHit.AddComponent<SpikeScript>();
+		for (int i = 1; i < 8; i++) Art(New("Spike" + i, spike));
 		Art(New("Shadow", spike, null, new Vector3(0, -0.5f, 0)));
+		spikeAnim.OnBool("AnimateSpikeHazard", true, 0, spikeScript, "EnableShadowWork");
+		spikeAnim.OnBool("AnimateSpikeHazard", true, 2.5f, spikeScript, "EnableShake");
+		spikeAnim.OnBool("AnimateSpikeHazard", true, 2.5f, spikeHit.transform, new Vector3(0, 1.5f, 0));
+		spikeAnim.OnBool("AnimateSpikeHazard", true, 3.5f, spikeHit.transform, Vector3.zero);
+		spikeAnim.OnBool("AnimateSpikeHazard", true, 3.5f, spikeScript, "DisableShake");
+		spikeAnim.OnBool("AnimateSpikeHazard", true, 3.5f, spikeScript, "ContractShadow");
+		spikeAnim.OnBool("AnimateSpikeHazard", true, 4.5f, spikeScript, "Reset");
 		spikes.spikePooler = Pooler<ObjectPooler>(root, "SpikePooler", spike, 2).gameObject;
 		gc.spikeHazardProc = spikes.gameObject;
 		var coins = New("CoinsProcessor", root, "CoinsProcessor").AddComponent<CoinsProcessor>();

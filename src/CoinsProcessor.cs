@@ -42,14 +42,28 @@ public class CoinsProcessor : MonoBehaviour {
 		// get references
 		gameCntrlScr = gameCntrl.GetComponent<GameController> ();
 		platesProcScr = platesProc.GetComponent<PlatesProcessor> ();
+		coinCreatePoolerScr = coinCreatePoolerObj.GetComponent<ObjectPooler> ();
+		coinFadeAppearPoolerScr = coinFadeAppearPoolerObj.GetComponent<ObjectPooler> ();
+	}
+
+	// place a coin and its fade-in effect on a free tile
+	public void CreateCoin() {
+		Vector3 loc = platesProcScr.LocationSetterCoin ();
+		instance = coinCreatePoolerScr.GetPooledObject ();
+		instance.transform.position = loc;
+		instance.SetActive (true);
+		fadeAppearObjInstance = coinFadeAppearPoolerScr.GetPooledObject ();
+		fadeAppearObjInstance.transform.position = loc;
+		fadeAppearObjInstance.SetActive (true);
 	}
 
 	// return the coin's plate to the free list
 	public void ProcessPlateObjectAndLists(GameObject coinItem) {
-		// Maps a world position to a plate index on a grid of platformSize plates per row, two
-		// units apart. Example: platformSize 10, x 4, z 6 gives column 7, row 8, index 87.
-		int x = ((int) coinItem.transform.position.x + GameController.gameCntrlScr.platformSize)/2;
-		int z = ((int) coinItem.transform.position.z + GameController.gameCntrlScr.platformSize)/2;
+		// Maps a world position to a plate index on the grid LocationSetterCoin places coins on:
+		// platformSize plates per row, four units apart from -6. Example: platformSize 4, x 2, z -6
+		// gives column 2, row 0, index 2.
+		int x = ((int) coinItem.transform.position.x + 6)/4;
+		int z = ((int) coinItem.transform.position.z + 6)/4;
 		int n = GameController.gameCntrlScr.platformSize * z + x;
 		// Adds without checking for duplicates, so freeing one plate twice lists it twice.
 		platesProcScr.list.Add (n);

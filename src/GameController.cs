@@ -1759,7 +1759,16 @@ public float healthWarningThreshold;
 			{
 				
 				CoinsProcessor.current.secondsCount= 0; 
+
+				CoinsProcessor.current.CreateCoin();
 				
+			}
+
+			// A spike is added when the score reaches the next milestone, which is used up then.
+			if(spikeHazardScoreMilestones.Count> 0 && System.Convert.ToInt32(score.text)>= System.Convert.ToInt32(spikeHazardScoreMilestones[0]))
+			{
+				spikeHazardScoreMilestones.RemoveAt(0);
+				spikesHazardScr.AddSpike();
 			}
 
 

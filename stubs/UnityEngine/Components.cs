@@ -109,7 +109,7 @@ namespace UnityEngine
 	{
 		[NonSerialized] Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		Dictionary<string, bool> defaults = new Dictionary<string, bool>();
-		internal class ClipEvent { public string param, method; public bool value; public float delay; public Object target; }
+		internal class ClipEvent { public string param, method; public bool value; public float delay; public Object target; public Vector3 position; }
 		List<ClipEvent> clipEvents = new List<ClipEvent>();
 		internal bool holds;
 		internal Vector3 heldPosition, heldScale;
@@ -132,7 +132,7 @@ namespace UnityEngine
 		internal void Play(string name, bool value = false)
 		{
 			foreach (var e in clipEvents.Where(e => e.param == name && e.value == value))
-				Engine.invokes.Add(new Engine.Call { owner = e.target, method = e.method, at = Time.time + e.delay, animator = this, param = name, value = value, args = new object[] { this, new AnimatorStateInfo(), 0 } });
+				Engine.invokes.Add(new Engine.Call { owner = e.target, method = e.method, at = Time.time + e.delay, animator = this, param = name, value = value, args = new object[] { e.method == null ? e.position : this } });
 		}
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) ? v : defaults.TryGetValue(name, out v) && v;
 		/// <summary>Scene setup: a parameter's value in the controller, before any SetBool and after a rewind.</summary>
@@ -141,6 +141,8 @@ namespace UnityEngine
 		/// <summary>Scene setup: when bool param becomes value (param null: when the animator starts), after delay
 		/// seconds, call method on target (a component, or a StateMachineBehaviour that gets this animator).</summary>
 		public void OnBool(string param, bool value, float delay, Object target, string method) => clipEvents.Add(new ClipEvent { param = param, value = value, delay = delay, target = target, method = method });
+		/// <summary>Scene setup: when bool param becomes value, after delay seconds, the clip puts target at localPosition.</summary>
+		public void OnBool(string param, bool value, float delay, Transform target, Vector3 localPosition) => clipEvents.Add(new ClipEvent { param = param, value = value, delay = delay, target = target, position = localPosition });
 
 		internal void Rewind()
 		{

@@ -222,7 +222,8 @@ namespace UnityEngine
 			{
 				invokes.Remove(c);
 				if (c.animator != null && (!c.animator.gameObject.activeInHierarchy || (c.param != null && c.animator.GetBool(c.param) != c.value))) continue;
-				if (c.owner is StateMachineBehaviour s) Guard(s, c.method, () => s.Call(c.method, c.animator));
+				if (c.method == null) ((Transform)c.owner).localPosition = (Vector3)c.args[0];
+				else if (c.owner is StateMachineBehaviour s) Guard(s, c.method, () => s.Call(c.method, c.animator));
 				else Send(c.owner, c.method, c.args);
 			}
 			foreach (var r in routines.ToList()) if (!r.done && r.Ready()) r.Step();
@@ -385,7 +386,7 @@ namespace UnityEngine
 			switch (value)
 			{
 				case Object o: return map.TryGetValue(o, out var c) ? c : o;
-				case Animator.ClipEvent e: return new Animator.ClipEvent { param = e.param, value = e.value, delay = e.delay, method = e.method, target = (Object)Remap(e.target, map) };
+				case Animator.ClipEvent e: return new Animator.ClipEvent { param = e.param, value = e.value, delay = e.delay, method = e.method, position = e.position, target = (Object)Remap(e.target, map) };
 				case Array a:
 					var copy = (Array)a.Clone();
 					for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);

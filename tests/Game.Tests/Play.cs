@@ -54,7 +54,7 @@ public static class Board
 		var plate = pp.platePoolerObj.GetComponent<ObjectPoolerAndMaterialTag>().GetPooledObject();
 		plate.tag = colour;
 		plate.transform.parent = parent.transform;
-		int tile = Mathf.RoundToInt((z + 6) / 4) * 4 + Mathf.RoundToInt((x + 6) / 4);
+		int tile = Tile(new Vector3(x, 0, z));
 		pp.list.Remove(tile);
 		pp.occList.Add(tile);
 		parent.SetActive(true);
@@ -74,6 +74,15 @@ public static class Board
 	}
 
 	static bool Free(Vector3 p) => !UnityEngine.Object.FindObjectsOfType<PlateExploder>().Any(e => (e.transform.position - new Vector3(p.x, e.transform.position.y, p.z)).magnitude < 1);
+
+	/// <summary>Rolls along x, then along z, to tile (x, z).</summary>
+	public static void RollTo(float x, float z)
+	{
+		while (Mathf.Abs(You.x - x) > 1) Play.Do("key " + (x > You.x ? "up" : "down") + " 0.1", "wait 0.1");
+		while (Mathf.Abs(You.z - z) > 1) Play.Do("key " + (z > You.z ? "left" : "right") + " 0.1", "wait 0.1");
+	}
+
+	public static int Tile(Vector3 p) => Mathf.RoundToInt((p.z + 6) / 4) * 4 + Mathf.RoundToInt((p.x + 6) / 4);
 
 	/// <summary>Starts an arcade run from the menu and waits for the cube.</summary>
 	public static void Arcade() => Play.Do("click GameController.PlayButton", "click GameController.ArcadeButton", "wait 1.5");
