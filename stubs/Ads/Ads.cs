@@ -66,8 +66,8 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<Reward> OnAdRewarded;
 		bool loaded;
 
-		public void LoadAd(AdRequest request, string adUnitId) => loaded = fill;
-		public bool IsLoaded() => loaded;
+		public void LoadAd(AdRequest request, string adUnitId) => loaded = true;
+		public bool IsLoaded() => loaded && fill;
 		/// <summary>Plays the test ad; the reward is raised when it has ended, on the next frame.</summary>
 		public void Show()
 		{

@@ -16,6 +16,12 @@ public static class Play
 		string file = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".prefs");
 		File.WriteAllLines(file, prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
+		Restart();
+	}
+
+	/// <summary>Starts the game again on the same prefs file.</summary>
+	public static void Restart()
+	{
 		UnityEngine.Random.InitState(7);
 		Scene.Build();
 		Engine.Frame();
