@@ -49,9 +49,11 @@ public static class Program
 					break;
 				case "drag":
 					Vector3 start = new Vector3(Number(words[1]), Number(words[2])), end = new Vector3(Number(words[3]), Number(words[4]));
-					for (int i = 0; i <= 10; i++)
+					// A finger's pace: at most 20 pixels a frame.
+					int steps = Math.Max(10, Mathf.RoundToInt((end - start).magnitude / 20));
+					for (int i = 0; i <= steps; i++)
 					{
-						Input.SetMouse(start + (end - start) * (i / 10f), true);
+						Input.SetMouse(start + (end - start) * ((float)i / steps), true);
 						Frames(0.02f);
 					}
 					Input.SetMouse(end, false);

@@ -425,7 +425,7 @@ public static class Scene
 		shop.pageName = new[] { "CUBES", "THEMES" };
 		var nav = Ui("PageNav", shop.gameObject).AddComponent<GiftsPageNavScript>();
 		nav.pageHerePos = Vector3.zero;
-		nav.pageAwayPos = new Vector3(0, -500, 0);
+		nav.pageAwayPos = new Vector3(0, -2000, 0);
 		nav.whiteCol = Color.white;
 		nav.grayCol = new Color(0.5f, 0.5f, 0.5f);
 		nav.rightButton = Ui("Right", nav.gameObject).AddComponent<Button>();
@@ -435,7 +435,7 @@ public static class Scene
 		nav.pageText = Text(nav.gameObject, "PageName", "CUBES");
 		var pages = Ui("Pages", shop.gameObject);
 		var cubesPage = Ui("CubesPage", pages);
-		var themesPage = Ui("ThemesPage", pages, new Vector3(0, -500, 0));
+		var themesPage = Ui("ThemesPage", pages, new Vector3(0, -2000, 0));
 		var cubesSlider = Ui("CubesSlider", cubesPage).AddComponent<CubeBuyAndSelectMenuSlideScript>();
 		cubesSlider.itemsCountIndex = 4;
 		cubesSlider.leftWall = 50;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SnapEffectAnimationScript : StateMachineBehaviour {
 
-	void OnStateExit()
+	override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
 		// Clears the flag on the shared animator so the snap effect replays only when the flag is
 		// set again.
