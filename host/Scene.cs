@@ -363,8 +363,9 @@ public static class Scene
 		controls.handChild = Ui("Hand", controls.gameObject).transform;
 		controls.buttonChild = Ui("Button", controls.gameObject).transform;
 		var timer = Ui("TimerHolder", hud, new Vector3(300, 0, 0));
-		var timerParent = Ui("MinuteTimer", timer, new Vector3(400, 0, 0)).AddComponent<MinuteTimerParentScript>();
-		timerParent.returnXVal = 400;
+		// The timer slides a unit a second, between its return place and its holder's x.
+		var timerParent = Ui("MinuteTimer", timer, new Vector3(302, 0, 0)).AddComponent<MinuteTimerParentScript>();
+		timerParent.returnXVal = 302;
 		Text(timerParent.gameObject, "Time", "00:59").gameObject.AddComponent<MinuteTimerScript>();
 		var training = Text(hud, "TrainingText", "");
 		training.gameObject.AddComponent<TrainingTextScript>();
@@ -421,7 +422,6 @@ public static class Scene
 		var shop = Ui("Shop", canvas, new Vector3(0, -2000, 0)).AddComponent<CubeBuyAndSelectScript>();
 		shop.showPos = Vector3.zero;
 		shop.awayPos = new Vector3(0, -2000, 0);
-		shop.page = new Transform[2];
 		shop.pageName = new[] { "CUBES", "THEMES" };
 		var nav = Ui("PageNav", shop.gameObject).AddComponent<GiftsPageNavScript>();
 		nav.pageHerePos = Vector3.zero;
@@ -436,6 +436,7 @@ public static class Scene
 		var pages = Ui("Pages", shop.gameObject);
 		var cubesPage = Ui("CubesPage", pages);
 		var themesPage = Ui("ThemesPage", pages, new Vector3(0, -2000, 0));
+		shop.page = new[] { cubesPage.transform, themesPage.transform };
 		var cubesSlider = Ui("CubesSlider", cubesPage).AddComponent<CubeBuyAndSelectMenuSlideScript>();
 		cubesSlider.itemsCountIndex = 4;
 		cubesSlider.leftWall = 50;
@@ -448,7 +449,7 @@ public static class Scene
 		slider.leftWall = 50;
 		slider.rightWall = 530;
 		var snap = Ui("SnapEffect", themesSlider).AddComponent<SnapToSelectedEffect>();
-		snap.gameObject.AddComponent<Animator>().OnBool("AnimateSnapEffect", true, 0.5f, new SnapEffectAnimationScript(), "OnStateExit");
+		(snap.snapToSelectAnim = snap.gameObject.AddComponent<Animator>()).OnBool("AnimateSnapEffect", true, 0.5f, new SnapEffectAnimationScript(), "OnStateExit");
 		var explain = Ui("Explain", cubesPage).AddComponent<ExplainText>();
 		Text(explain.gameObject, "Text", "");
 		var explainThemes = Ui("ExplainThemes", themesPage).AddComponent<ExplainTextThemes>();

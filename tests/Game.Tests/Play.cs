@@ -16,11 +16,17 @@ public static class Play
 		string file = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".prefs");
 		File.WriteAllLines(file, prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
-		Restart();
+		Launch();
 	}
 
-	/// <summary>Starts the game again on the same prefs file.</summary>
+	/// <summary>Ends the game (which saves the prefs, as Unity does) and starts it again on the same prefs file.</summary>
 	public static void Restart()
+	{
+		PlayerPrefs.Save();
+		Launch();
+	}
+
+	static void Launch()
 	{
 		UnityEngine.Random.InitState(7);
 		Scene.Build();

@@ -82,7 +82,7 @@ public class ShopTests
 	public void ThemesAreBoughtOnceSelectedAndKept()
 	{
 		Play.Start("Coin%20Count=150");
-		Play.Do("click GameController.GiftsButton", "wait 0.1", "click GiftsPageNavScript.NavigateRight", "click PurchasableScript.ProcessThemeButton 2");
+		Play.Do("click GameController.GiftsButton", "click GiftsPageNavScript.NavigateRight", "click PurchasableScript.ProcessThemeButton 2");
 		Assert.Equal("50", Coins);
 		Assert.Equal(50, PlayerPrefs.GetFloat("Coin Count"));
 		Assert.Equal(1, PlayerPrefs.GetInt("THEME_PURCHASE_STATUS_1"));
@@ -114,7 +114,7 @@ public class ShopTests
 	public void TheSnapEffectReplaysOnEachSelection()
 	{
 		Play.Start();
-		Play.Do("click GameController.GiftsButton", "wait 0.1", "click GiftsPageNavScript.NavigateRight");
+		Play.Do("click GameController.GiftsButton", "click GiftsPageNavScript.NavigateRight");
 		var snap = SnapToSelectedEffect.ptr.snapToSelectAnim;
 		for (int i = 0; i < 2; i++)
 		{
