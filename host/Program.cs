@@ -125,11 +125,12 @@ public static class Program
 		var gc = GameController.gameCntrlScr;
 		string run = gc.isTraining ? "training" : gc.isArcade ? "arcade" : "none";
 		text.AppendLine($"-- {Time.time:0.00} s{(Time.timeScale == 1 ? "" : ", time scale " + Time.timeScale)}; run: {run}{(gc.gameOver ? ", game over" : "")}");
+		if (!MainCamScript.ptr.gameObject.activeInHierarchy) return text.AppendLine("  splash screen").ToString();
 		var canvas = Scene.Root.transform.Cast<Transform>().First(t => t.name == "Canvas");
 		foreach (Transform panel in canvas.Cast<Transform>().Concat(canvas.GetChild(0).Cast<Transform>()).Concat(canvas.Cast<Transform>().First(t => t.name == "Gameplay").Cast<Transform>()))
 		{
 			if (!panel.gameObject.activeInHierarchy || panel.name == "Buttons" || panel.name == "Gameplay" || Away(panel.gameObject)) continue;
-			var texts = panel.gameObject.GetComponentsInChildren<Text>().Where(t => t.text != "" && !Away(t.gameObject)).Select(t => t.name + " " + t.text);
+			var texts = panel.gameObject.GetComponentsInChildren<Text>().Where(t => t.text != "" && t.color.a > 0 && !Away(t.gameObject)).Select(t => t.name + " " + t.text);
 			if (texts.Any() || screens.Contains(panel.name)) text.AppendLine("  " + panel.name + (texts.Any() ? ": " + string.Join(" | ", texts) : ""));
 		}
 		foreach (var label in GUI.labels) text.AppendLine("  overlay: " + label);
@@ -150,7 +151,7 @@ public static class Program
 		if (player != null) Put(player.transform.position, "YOU");
 		text.AppendLine("  board (x -6..6 across, z 6 at the top):");
 		for (int z = 6; z >= -6; z -= 4)
-			text.AppendLine("   " + string.Concat(Enumerable.Range(0, 4).Select(i => (cells.TryGetValue((i * 4 - 6, z), out var c) ? c : ".").PadRight(13))));
+			text.AppendLine("   " + string.Concat(Enumerable.Range(0, 4).Select(i => (cells.TryGetValue((i * 4 - 6, z), out var c) ? c : ".").PadRight(18))));
 		if (player != null)
 		{
 			string Face(Vector3 way) => player.GetComponentsInChildren<PlateCollisionCheck>().OrderByDescending(f => Vector3.Dot(f.transform.position - player.transform.position, way)).First().tag;
