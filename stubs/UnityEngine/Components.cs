@@ -55,31 +55,27 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public float intensity = 1;
 		public Color color = Color.white;
 	}
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 	public class Rigidbody : Component
 	{
-		public bool isKinematic;
-		public bool useGravity = true;
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier, ForceMode mode) { }
 	}
 
-	/// <summary>A box of the object's world scale (times size) around its position: what the trigger callbacks test.</summary>
+	/// <summary>A box of the object's world scale around its position (its world bounds): what the trigger callbacks test.</summary>
 	public class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 size = Vector3.one;
 		internal (Vector3, Vector3) Bounds()
 		{
 			var m = transform.localToWorldMatrix;
 			Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = min * -1;
 			for (int i = 0; i < 8; i++)
 			{
-				Vector3 p = m.MultiplyPoint(Vector3.Scale(new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2 & 1) - 0.5f), size));
+				Vector3 p = m.MultiplyPoint(new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2 & 1) - 0.5f));
 				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
 				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
 			}
@@ -158,11 +154,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1;
-		public bool mute;
-		public void Play() { }
-		public void Stop() { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1) { }
 	}
 

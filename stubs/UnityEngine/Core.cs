@@ -185,7 +185,7 @@ namespace UnityEngine
 		internal static bool cloning;
 		/// <summary>What stand-ins do at the start of the next frame (an ad that has ended, say).</summary>
 		internal static List<Action> later = new List<Action>();
-		public static int frameCount;
+		internal static int frameCount;
 
 		internal class Call { public Object owner; public string method; public float at; public object[] args; public Animator animator; public string param; public bool value; }
 

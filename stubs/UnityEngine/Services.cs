@@ -16,12 +16,12 @@ namespace UnityEngine
 		public static float deltaTime = fixedStep, time, timeScale = 1;
 	}
 
-	public enum KeyCode { None, Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
-		public int fingerId, tapCount;
+		public int tapCount;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -105,7 +105,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
 		public static void SetInt(string key, int value) => values[key] = value.ToString();
 		public static void SetFloat(string key, float value) => values[key] = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
-		public static bool HasKey(string key) => values.ContainsKey(key);
 
 		public static void Save() => File.WriteAllLines(FilePath, values.Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value)));
 		internal static void Load()
@@ -120,7 +119,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, MiddleCenter }
+	public enum TextAnchor { UpperLeft }
 	public class GUIStyleState { public Color textColor; }
 	public class GUIStyle
 	{

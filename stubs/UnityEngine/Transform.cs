@@ -56,7 +56,6 @@ namespace UnityEngine
 			set => localPosition = parent == null ? value : parent.InverseTransformPoint(value);
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
 		public Vector3 TransformPoint(Vector3 p) => rotation * Vector3.Scale(p, lossyScale) + position;
 		public Vector3 InverseTransformPoint(Vector3 p)
