@@ -186,6 +186,17 @@ public class ArcadeTests
 		Assert.True((enemy.transform.position - Board.You).magnitude < distance);
 		Play.Do("wait 15");
 		Assert.True(Gc.gameOver);
+
+		// A level-up (at 15) neutralises it.
+		Play.Restart();
+		Board.Arcade();
+		for (int i = 0; i < 8; i++) Board.CatchOne();
+		enemy = Assert.Single(UnityEngine.Object.FindObjectsOfType<EnemyAI>());
+		for (int i = 0; i < 7; i++) Board.CatchOne();
+		Assert.Equal("5", LevelNumTextScript.ptr.levelTxt.text);
+		Assert.True(enemy.freeze);
+		Play.Do("wait 5");
+		Assert.False(enemy.gameObject.activeSelf);
 	}
 
 	[Fact]
