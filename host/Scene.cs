@@ -89,7 +89,7 @@ public static class Scene
 		Art(New("Floor", root, null, new Vector3(0, -2, 0))).AddComponent<FloorScript>().colorLst = Enumerable.Range(0, 10).Select(i => new Color(0.1f * i, 0.5f, 0.5f)).ToList();
 		var tiles = New("Tiles", root);
 		tiles.AddComponent<MeshFilter>();
-		Art(tiles, typeof(MeshRenderer)).AddComponent<CombineMeshes>();
+		Art(tiles).AddComponent<CombineMeshes>();
 		for (int i = 0; i < 16; i++) New("Tile", tiles, null, new Vector3(i % 4 * 4 - 6, 0, i / 4 * 4 - 6)).AddComponent<MeshFilter>();
 		var boundary = Art(New("Boundary", root));
 		foreach (var (tag, at, size) in new[] { ("UpperCollider", new Vector3(0, 2, 9), new Vector3(18, 4, 1)), ("LowerCollider", new Vector3(0, 2, -9), new Vector3(18, 4, 1)),
@@ -104,7 +104,7 @@ public static class Scene
 		for (int i = 0; i < 4; i++) Art(New("Theme" + i, themesParent.gameObject));
 		Art(New("TrainingTheme", root)).AddComponent<TrainingThemeScript>();
 		var rippler = New("Ripples", root).AddComponent<Ripple1Processor>();
-		var ripple = New("Ripple", prefabs.gameObject);
+		var ripple = New("Ripple", prefabs);
 		var rippleChild = Art(New("Ring", ripple, "Ripple1"));
 		var rippleCreator = rippleChild.AddComponent<Ripple1Creator>();
 		rippleChild.AddComponent<Animator>().OnBool(null, false, 1.5f, rippleCreator, "KillRipple");
@@ -115,6 +115,7 @@ public static class Scene
 		var debris = New("Debris", root, null, new Vector3(100, 0.35f, 100));
 		debris.AddComponent<ExplosionCube>();
 		for (int i = 0; i < 4; i++) Art(New("Piece", debris)).AddComponent<Rigidbody>();
+		// PlatesCreator and ObjectPoolerMulti, which nothing calls, make plain plates off the board.
 		var oldPlate = Art(New("OldPlate", prefabs));
 		oldPlate.AddComponent<Animator>();
 		var creator = New("PlatesCreator", root, null, new Vector3(0, 0, 40)).AddComponent<PlatesCreator>();
