@@ -500,9 +500,9 @@ public static class Scene
 	}
 
 	/// <summary>Blank art: a renderer with a material of its own.</summary>
-	static GameObject Art(GameObject o, Type renderer = null)
+	static GameObject Art(GameObject o)
 	{
-		((Renderer)o.AddComponent(renderer ?? typeof(MeshRenderer))).sharedMaterial = new Material(o.name);
+		o.AddComponent<MeshRenderer>().sharedMaterial = new Material(o.name);
 		return o;
 	}
 
