@@ -128,7 +128,15 @@ namespace UnityEngine
 		internal void Play(string name, bool value = false)
 		{
 			foreach (var e in clipEvents.Where(e => e.param == name && e.value == value))
-				Engine.invokes.Add(new Engine.Call { owner = e.target, method = e.method, at = Time.time + e.delay, animator = this, param = name, value = value, args = new object[] { e.method == null ? e.position : this } });
+				Engine.invokes.Add(new Engine.Call { at = Time.time + e.delay, animator = this, clip = e });
+		}
+		/// <summary>Plays a clip's event when its time comes, unless the animator has left that state since.</summary>
+		internal void Fire(ClipEvent e)
+		{
+			if (!gameObject.activeInHierarchy || (e.param != null && GetBool(e.param) != e.value)) return;
+			if (e.method == null) ((Transform)e.target).localPosition = e.position;
+			else if (e.target is StateMachineBehaviour s) Engine.Guard(s, e.method, () => s.Call(e.method, this));
+			else Engine.Send(e.target, e.method);
 		}
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) ? v : defaults.TryGetValue(name, out v) && v;
 		/// <summary>Scene setup: a parameter's value in the controller, before any SetBool and after a rewind.</summary>

@@ -59,6 +59,7 @@ namespace UnityEngine
 			components.Add(c);
 			if (c is MonoBehaviour m) Engine.behaviours.Add(m);
 			if (c is Collider col) Engine.colliders.Add(col);
+			if (c is Animator anim) Engine.animators.Add(anim);
 			if (activeInHierarchy && !Engine.cloning) Engine.Wake(c);
 			return c;
 		}
@@ -187,12 +188,15 @@ namespace UnityEngine
 		internal static List<Action> later = new List<Action>();
 		internal static int frameCount;
 
-		internal class Call { public Object owner; public string method; public float at; public object[] args; public Animator animator; public string param; public bool value; }
+		internal static List<Animator> animators = new List<Animator>();
+
+		/// <summary>An Invoke, or an animator's clip event.</summary>
+		internal class Call { public Object owner; public string method; public float at; public Animator animator; public Animator.ClipEvent clip; }
 
 		/// <summary>Starts an empty world: no objects, time at 0, input released, prefs read back.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); behaviours.Clear(); colliders.Clear(); routines.Clear(); invokes.Clear(); touching.Clear(); later.Clear();
+			objects.Clear(); behaviours.Clear(); colliders.Clear(); animators.Clear(); routines.Clear(); invokes.Clear(); touching.Clear(); later.Clear();
 			Application.quitRequested = false;
 			Advertisements.Advertisement.ready = true;
 			Advertisements.Advertisement.result = Advertisements.ShowResult.Finished;
@@ -221,14 +225,12 @@ namespace UnityEngine
 			foreach (var c in invokes.Where(c => c.at <= Time.time).ToList())
 			{
 				invokes.Remove(c);
-				if (c.animator != null && (!c.animator.gameObject.activeInHierarchy || (c.param != null && c.animator.GetBool(c.param) != c.value))) continue;
-				if (c.method == null) ((Transform)c.owner).localPosition = (Vector3)c.args[0];
-				else if (c.owner is StateMachineBehaviour s) Guard(s, c.method, () => s.Call(c.method, c.animator));
-				else Send(c.owner, c.method, c.args);
+				if (c.clip != null) c.animator.Fire(c.clip);
+				else Send(c.owner, c.method);
 			}
 			foreach (var r in routines.ToList()) if (!r.done && r.Ready()) r.Step();
 			routines.RemoveAll(r => r.done);
-			foreach (var o in objects.ToList()) if (o.activeInHierarchy) o.GetComponent<Animator>()?.Pose();
+			foreach (var a in animators) if (a.holds && a.gameObject.activeInHierarchy) a.Pose();
 			GUI.labels.Clear();
 			foreach (var b in live) if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnGUI");
 			Input.EndFrame();
