@@ -118,6 +118,10 @@ public static class Program
 		return Math.Abs(p.x) > Screen.width / 2 || Math.Abs(p.y) > Screen.height / 2;
 	}
 
+	/// <summary>The colour of the player's face that points that way.</summary>
+	public static string Face(CubeRoll player, Vector3 way) =>
+		player.GetComponentsInChildren<PlateCollisionCheck>().OrderByDescending(f => Vector3.Dot(f.transform.position - player.transform.position, way)).First().tag;
+
 	/// <summary>The screen as text: the panels in view and their texts, the board, the player.</summary>
 	public static string Show()
 	{
@@ -154,7 +158,7 @@ public static class Program
 			text.AppendLine("   " + string.Concat(Enumerable.Range(0, 4).Select(i => (cells.TryGetValue((i * 4 - 6, z), out var c) ? c : ".").PadRight(18))));
 		if (player != null)
 		{
-			string Face(Vector3 way) => player.GetComponentsInChildren<PlateCollisionCheck>().OrderByDescending(f => Vector3.Dot(f.transform.position - player.transform.position, way)).First().tag;
+			string Face(Vector3 way) => Program.Face(player, way);
 			text.AppendLine($"  you: at {Cell(player.transform.position)}, {Face(Vector3.down)} face down, health {player.playerHealth}; " +
 				$"a roll puts down: up {Face(Vector3.right)}, down {Face(Vector3.left)}, left {Face(Vector3.forward)}, right {Face(Vector3.back)}");
 		}

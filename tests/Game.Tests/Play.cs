@@ -54,8 +54,7 @@ public static class Board
 	public static Vector3 You => CubeRoll.ptr.transform.position;
 
 	/// <summary>The colour of the player's face that points that way.</summary>
-	public static string Face(Vector3 way) =>
-		CubeRoll.ptr.GetComponentsInChildren<PlateCollisionCheck>().OrderByDescending(f => Vector3.Dot(f.transform.position - You, way)).First().tag;
+	public static string Face(Vector3 way) => Program.Face(CubeRoll.ptr, way);
 
 	/// <summary>A plate from the theme-0 pool on tile (x, z), claimed as PlatesProcessor.PlateGenMain claims it.</summary>
 	public static GameObject Plate(float x, float z, string colour)
