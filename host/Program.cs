@@ -32,8 +32,10 @@ public static class Program
 			{
 				case "click": Click(words[1], words.Length > 2 ? words[2] : null); break;
 				case "key":
+					float seconds = Number(words[2]);
+					if (!keys.Contains(words[1])) throw new FormatException();
 					Input.SetKey(words[1], true);
-					Frames(Number(words[2]));
+					Frames(seconds);
 					Input.SetKey(words[1], false);
 					break;
 				case "swipe":
@@ -65,11 +67,14 @@ public static class Program
 				default: Console.WriteLine("unknown command: " + words[0] + " (click, key, swipe, tap, drag, wait, show, quit)"); break;
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is OverflowException || e is InvalidCastException)
 		{
 			Console.WriteLine("bad argument: " + line);
 		}
 	}
+
+	/// <summary>The keys a player can hold.</summary>
+	static readonly string[] keys = { "up", "down", "left", "right", "space", "escape" };
 
 	static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
@@ -136,6 +141,7 @@ public static class Program
 			if (!panel.gameObject.activeInHierarchy || panel.name == "Buttons" || panel.name == "Gameplay" || Away(panel.gameObject)) continue;
 			var texts = panel.gameObject.GetComponentsInChildren<Text>().Where(t => t.text != "" && t.color.a > 0 && !Away(t.gameObject)).Select(t => t.name + " " + t.text);
 			if (texts.Any() || screens.Contains(panel.name)) text.AppendLine("  " + panel.name + (texts.Any() ? ": " + string.Join(" | ", texts) : ""));
+			if (panel.name == "MainMenu") text.AppendLine("  CoinBuy: " + (CoinBuyParentScript.ptr.transform.GetChild(0).gameObject.activeSelf ? "gold" : "grey"));
 		}
 		foreach (var label in GUI.labels) text.AppendLine("  overlay: " + label);
 		var player = CubeRoll.ptr != null && CubeRoll.ptr.gameObject.activeInHierarchy ? CubeRoll.ptr : null;
@@ -155,7 +161,7 @@ public static class Program
 		if (player != null) Put(player.transform.position, "YOU");
 		text.AppendLine("  board (x -6..6 across, z 6 at the top):");
 		for (int z = 6; z >= -6; z -= 4)
-			text.AppendLine("   " + string.Concat(Enumerable.Range(0, 4).Select(i => (cells.TryGetValue((i * 4 - 6, z), out var c) ? c : ".").PadRight(18))));
+			text.AppendLine("   " + string.Concat(Enumerable.Range(0, 4).Select(i => (cells.TryGetValue((i * 4 - 6, z), out var c) ? c : ".").PadRight(17) + " ")));
 		if (player != null)
 		{
 			string Face(Vector3 way) => Program.Face(player, way);

@@ -363,10 +363,10 @@ public static class Scene
 		var controls = Ui("Controls", hud).AddComponent<ControlsContainerScript>();
 		controls.handChild = Ui("Hand", controls.gameObject).transform;
 		controls.buttonChild = Ui("Button", controls.gameObject).transform;
-		var timer = Ui("TimerHolder", hud, new Vector3(300, 0, 0));
+		var timer = Ui("TimerHolder", hud, new Vector3(200, 0, 0));
 		// The timer slides a unit a second, between its return place and its holder's x.
-		var timerParent = Ui("MinuteTimer", timer, new Vector3(302, 0, 0)).AddComponent<MinuteTimerParentScript>();
-		timerParent.returnXVal = 302;
+		var timerParent = Ui("MinuteTimer", timer, new Vector3(202, 0, 0)).AddComponent<MinuteTimerParentScript>();
+		timerParent.returnXVal = 202;
 		Text(timerParent.gameObject, "Time", "00:59").gameObject.AddComponent<MinuteTimerScript>();
 		var training = Text(hud, "TrainingText", "");
 		training.gameObject.AddComponent<TrainingTextScript>();
@@ -438,11 +438,12 @@ public static class Scene
 		var cubesPage = Ui("CubesPage", pages);
 		var themesPage = Ui("ThemesPage", pages, new Vector3(0, -2000, 0));
 		shop.page = new[] { cubesPage.transform, themesPage.transform };
-		var cubesSlider = Ui("CubesSlider", cubesPage).AddComponent<CubeBuyAndSelectMenuSlideScript>();
+		var cubesRow = Ui("CubesSlider", cubesPage);
+		Carousel(cubesRow, 4, 4, null);
+		var cubesSlider = cubesRow.AddComponent<CubeBuyAndSelectMenuSlideScript>();
 		cubesSlider.itemsCountIndex = 4;
 		cubesSlider.leftWall = 50;
 		cubesSlider.rightWall = 410;
-		Carousel(cubesSlider.gameObject, 4, 4, null);
 		var themesSlider = Ui("ThemesSlider", themesPage);
 		Carousel(themesSlider, 5, 5, new[] { "0", "100", "200", "300", "0" });
 		var slider = themesSlider.AddComponent<ThemesMenuSlideScript>();

@@ -44,6 +44,12 @@ public class StartTests
 		Assert.Equal("no public method GameController.Fly\n", Play.Do("click GameController.Fly"));
 		Assert.Equal("bad argument: wait soon\n", Play.Do("wait soon"));
 		Assert.Equal("bad argument: click NoCoinsPopupScript.EnableAppearMain\n", Play.Do("click NoCoinsPopupScript.EnableAppearMain"));
+		Assert.Equal("bad argument: click MoveButtonsScript.SendButtonCall 99999999999\n", Play.Do("click MoveButtonsScript.SendButtonCall 99999999999"));
+		Assert.Equal("bad argument: click CoinsProcessor.ProcessPlateObjectAndLists x\n", Play.Do("click CoinsProcessor.ProcessPlateObjectAndLists x"));
+		Assert.Equal("bad argument: key up\n", Play.Do("key up"));
+		Assert.False(Input.GetKey("up"));
+		Assert.Equal("bad argument: key jump 1\n", Play.Do("key jump 1"));
+		Assert.False(Input.GetKey("jump"));
 		Assert.Contains("MainMenu", Play.Do("show"));
 	}
 }
