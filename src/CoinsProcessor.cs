@@ -90,6 +90,7 @@ public class CoinsProcessor : MonoBehaviour {
 		if (!gameCntrlScr.disableAudio) {
 			AudioSource.PlayClipAtPoint (coinWin, Camera.main.transform.position, 0.5f);
 		}
+		coin.SetActive (false);
 		this.ProcessPlateObjectAndLists (coin);
 		// The label is parsed back rather than using coinScore, so it must always hold a plain
 		// integer or Convert throws.

@@ -474,6 +474,8 @@ public float healthWarningThreshold;
 		if(isMoveButtonRequired==true)
 		{
 		CubeRoll.ptr.disableTouchSlide= true;
+		MoveButtonsScript.ptr.BringInTheMoveButtons();
+		MoveButtonsCosmetic.ptr.BringUpMain();
 		}
 		else
 		{
@@ -565,6 +567,8 @@ public float healthWarningThreshold;
 		if(isMoveButtonRequired==true)
 		{
 		CubeRoll.ptr.disableTouchSlide= true;
+		MoveButtonsScript.ptr.BringInTheMoveButtons();
+		MoveButtonsCosmetic.ptr.BringUpMain();
 		}
 		else
 		{
@@ -942,6 +946,12 @@ public float healthWarningThreshold;
 
 
 	CubeRoll.ptr.disableTouchSlide= true;
+
+	if(isMoveButtonRequired==true)
+	{
+	MoveButtonsScript.ptr.SendAwayTheMoveButtons();
+	MoveButtonsCosmetic.ptr.SendAwayMain();
+	}
 
 	SkullScript.ptr.gameObject.SetActive(true);
 	SkullScript.ptr.SkullDieMain();

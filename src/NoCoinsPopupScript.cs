@@ -84,6 +84,7 @@ public class NoCoinsPopupScript : MonoBehaviour {
 			// half a second later.
 			GameController.gameCntrlScr.Invoke ("MainMenuReturn", 0.5f);
 			GameController.gameCntrlScr.ResetLevelToPreviousSave();
+			m_sequenceType = 0;
 
 		}
 

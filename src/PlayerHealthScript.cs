@@ -100,9 +100,9 @@ public class PlayerHealthScript : MonoBehaviour
 
     public void IncreaseHealthBar(float inc)
     {
-        // How far the bar would overshoot full; at 0 or below the gain fits, otherwise the bar is
-        // clamped to 1.
-        float adjustedScale = (transform.localScale.y + inc) - 1f;
+        // How far the bar's target or its falling value would overshoot full; at 0 or below the
+        // gain fits, otherwise the bar is clamped to 1.
+        float adjustedScale = (System.Math.Max(healthScale, decrementVal) + inc) - 1f;
 
 
         if (adjustedScale <= 0f)

@@ -85,6 +85,12 @@ public class AdTests
 		Assert.Equal(2, Social.scores["LEADERBOARD_ID_HIGH_SCORE"]);
 		Assert.False(Gc.isArcade);
 		Assert.Contains("MainMenu", Play.Do("show"));
+		// The popup is back in its coins mode: a later coin ad only pays.
+		int coins = int.Parse(Coins);
+		float gap = PlayerPrefs.GetFloat("Plate Spawn Gap");
+		Play.Do("click AdProcessorScript.ShowRewardedAdFromButton", "wait 1.5");
+		Assert.Equal(coins + 20, int.Parse(Coins));
+		Assert.Equal(gap, PlayerPrefs.GetFloat("Plate Spawn Gap"));
 		Play.Restart();
 		Assert.Equal("2", LevelNumTextScript.ptr.levelTxt.text);
 	}

@@ -59,10 +59,16 @@ public class ArcadeTests
 		Play.Do("click GameController.ToggleControls");
 		Assert.Equal(1, PlayerPrefs.GetInt("Move Button Required"));
 		Board.Arcade();
+		Assert.Contains("MoveButtons", Play.Do("show"));
 		Play.Do("click MoveButtonsScript.SendButtonCall 0", "wait 0.3");
 		Assert.Equal(new Vector3(2, 2, -2), Board.You);
 		Play.Do("swipe 500 500 400 400", "wait 0.3");
 		Assert.Equal(new Vector3(2, 2, -2), Board.You);
+		Play.Do("click ExitCurrentGameScript.EnableAppearMain", "click ExitCurrentGameScript.ExitCurrentGame", "wait 8");
+		Assert.DoesNotContain("MoveButtons", Play.Do("show"));
+		Play.Do("click GameController.ToggleControls");
+		Board.Arcade();
+		Assert.DoesNotContain("MoveButtons", Play.Do("show"));
 	}
 
 	[Fact]
@@ -154,6 +160,16 @@ public class ArcadeTests
 		Assert.True(SkullScript.ptr.gameObject.activeSelf);
 		Assert.False(Gc.gameOver);
 		Play.Do("wait 15");
+		Assert.True(Gc.gameOver);
+
+		// Catches while the bar lags behind its target don't lift it past full, where it stops draining.
+		Play.Start("Heart%20Count=9");
+		Board.Arcade();
+		Play.Do("wait 0.5");
+		Board.CatchOne();
+		Play.Do("wait 0.8");
+		Board.CatchOne();
+		Play.Do("wait 60");
 		Assert.True(Gc.gameOver);
 	}
 

@@ -37,10 +37,15 @@ public class HazardTests
 		Assert.Contains(tile, Pp.occList);
 		Assert.DoesNotContain(tile, Pp.list);
 		Assert.Contains(UnityEngine.Object.FindObjectsOfType<CoinFadeAppearObjDestroy>(), f => f.transform.position == coin.transform.position);
-		Board.RollTo(coin.transform.position.x, coin.transform.position.z);
+		Vector3 at = coin.transform.position;
+		Board.RollTo(at.x, at.z);
 		Assert.Equal("1", ScoreProcessor.scoreProcScr.coins.text);
-		Assert.Contains(tile, Pp.list);
+		Assert.False(coin.gameObject.activeSelf);
+		Assert.Single(Pp.list, t => t == tile);
 		Assert.DoesNotContain(tile, Pp.occList);
+		Play.Do("key " + Board.Next().key + " 0.1", "wait 0.3");
+		Board.RollTo(at.x, at.z);
+		Assert.Equal("1", ScoreProcessor.scoreProcScr.coins.text);
 
 		Play.Start("Heart%20Count=9");
 		Board.Arcade();
