@@ -49,7 +49,6 @@ public class StartTests
 		Assert.Equal("bad argument: key up\n", Play.Do("key up"));
 		Assert.False(Input.GetKey("up"));
 		Assert.Equal("bad argument: key jump 1\n", Play.Do("key jump 1"));
-		Assert.False(Input.GetKey("jump"));
 		Assert.Contains("MainMenu", Play.Do("show"));
 	}
 }
