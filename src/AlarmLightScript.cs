@@ -15,6 +15,7 @@ public class AlarmLightScript : MonoBehaviour
     private Color redCol = new Color(1f, 0f, 0f, 0f);
 
     private Renderer tempRend;
+    private int prevHealth;
 
     private void Awake()
     {
@@ -30,11 +31,12 @@ public class AlarmLightScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The beep plays on every frame while health is exactly 60, not once.
-        if (CubeRoll.ptr.playerHealth == 60 && GameController.gameCntrlScr.disableAudio == false)
+        // The beep plays once as health comes to 60.
+        if (CubeRoll.ptr.playerHealth == 60 && prevHealth != 60 && GameController.gameCntrlScr.disableAudio == false)
         {
             AudioSource.PlayClipAtPoint(beepboop, Camera.main.transform.position, 3f);
         }
+        prevHealth = CubeRoll.ptr.playerHealth;
         if (CubeRoll.ptr.playerHealth >= 60)
         {
             tempRend.material.color = greenCol;
@@ -45,7 +47,7 @@ public class AlarmLightScript : MonoBehaviour
             tempRend.material.color = yellowCol;
             rend = tempRend;
         }
-        else if (CubeRoll.ptr.playerHealth < 20)
+        else if (CubeRoll.ptr.playerHealth < 30)
         {
             tempRend.material.color = redCol;
             rend = tempRend;

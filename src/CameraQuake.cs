@@ -48,16 +48,20 @@ public class CameraQuake : MonoBehaviour
         // Ends the explosion shake after 2.5 seconds.
         Invoke("StopExplosionShake", 2.5f);
         explosionMultiplier = 0.1f;
+        float lastOffset = 0;
         while (explosionShakeStop == false)
         {
-            // The offset flips sign and shrinks 4% each frame: 0.2, then -0.192, then 0.184, so
-            // the camera settles near where it started.
-            explosionShakeVec = new Vector3(transform.position.x, transform.position.y + (explosionMultiplier * 2), transform.position.z);
+            // The offset from the start height flips sign and shrinks 4% each frame: 0.2, then
+            // -0.192, then 0.184. Each step moves by the change from the last offset, and the last
+            // one is taken back at the end, so the camera ends where it started.
+            explosionShakeVec = new Vector3(transform.position.x, transform.position.y + (explosionMultiplier * 2) - lastOffset, transform.position.z);
             transform.position = explosionShakeVec;
+            lastOffset = explosionMultiplier * 2;
             explosionMultiplier *= -1f;
             explosionMultiplier *= 0.96f;
             yield return null;
         }
+        transform.position = new Vector3(transform.position.x, transform.position.y - lastOffset, transform.position.z);
     }
     //______________________ BOMB EXPLOSION CAMERA SHAKE ______________________
 
@@ -68,6 +72,7 @@ public class CameraQuake : MonoBehaviour
         if (!coroutineEnabled)
         {
             coroutineEnabled = true;
+            StopCoroutine("EnableQuake");
             StartCoroutine("EnableQuake");
         }
     }

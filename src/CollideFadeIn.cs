@@ -88,6 +88,7 @@ public class CollideFadeIn : MonoBehaviour {
 		ffrend.material.color = ffrendColor;
 
 		if (col.gameObject.tag == "PlayerColliderLarge") {
+			StopCoroutine ("FadeInAndPositionForceField");
 			StartCoroutine ("FadeInAndPositionForceField", col);
 		}
 	}

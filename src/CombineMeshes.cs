@@ -15,7 +15,7 @@ public class CombineMeshes : MonoBehaviour {
 			for (int i = 0; i < meshFilters.Length; i++)
 			{
 				combine[i].mesh = meshFilters[i].sharedMesh;
-				combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
+				combine[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;
 			}
 			// Assigning .mesh gives this filter its own instance, so the shared mesh assets are
 			// left untouched.

@@ -29,6 +29,7 @@ public class ComboRingEffect : MonoBehaviour {
 		this.transform.GetChild (0).gameObject.SetActive (true);
 		particleEnabled = true;
 		// FollowingRings stops on its own once RingParticleKiller clears particleEnabled.
+		StopCoroutine ("RingParticleKiller");
 		StartCoroutine ("RingParticleKiller");
 		StartCoroutine ("FollowingRings");
 	}

@@ -22,6 +22,7 @@ public class ContactColorTransition : MonoBehaviour {
 	}
 
 	IEnumerator ColorTransition() {
+		val = 0;
 		while (transFactor <= 1f) {
 			// val grows each step, so the lerp eases quickly toward the target rather than moving
 			// linearly.

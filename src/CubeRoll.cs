@@ -184,11 +184,11 @@ public class CubeRoll : MonoBehaviour {
 	void IncrementalCubeRest(){
 		if (movement == Movement.Forward || movement == Movement.Backward) {
 			// Pivot is the bottom edge half a cube ahead of the tile centre, e.g. tile x 2 with
-			// scale 1 gives 2.5, rounded to 3 by RoundToInt.
-			rotPnt.x = Mathf.RoundToInt(globVal + incVar);
+			// scale 4 gives 4.
+			rotPnt.x = globVal + incVar;
 			
 		} else {
-			rotPnt.z = Mathf.RoundToInt(globVal + incVar);
+			rotPnt.z = globVal + incVar;
 		}
 		// Rotates only the change since last frame, so the sum of steps lands exactly on 90 when
 		// MoveTowards clamps.

@@ -97,18 +97,18 @@ public class EnemyAI : MonoBehaviour {
 
 
 		if (movement == Movement.Forward || movement == Movement.Backward) {
-			rotPnt.x = Mathf.RoundToInt (globVal + incVar);
+			rotPnt.x = globVal + incVar;
 			
 		} else {
-			rotPnt.z = Mathf.RoundToInt (globVal + incVar);
+			rotPnt.z = globVal + incVar;
 		}
 		// Fixed speed of 600, unaffected by the player's shoe boost.
 		currStrength = Mathf.MoveTowards (currStrength, maxStrength, 600f * Time.deltaTime);
 		transform.RotateAround (rotPnt, rotVec, direction * (currStrength - prevStrength));
 		prevStrength = currStrength;
 
-		// Plays the move sound once near mid roll, cycling through four clips, indices 0 to 3.
-		if (currStrength > 40 && currStrength < 50) {
+		// Plays the move sound once as the roll passes 45, cycling through four clips, indices 0 to 3.
+		if (currStrength >= 45 && currStrength - 600f * Time.deltaTime < 45) {
 			if (!GameController.gameCntrlScr.disableAudio) {
 				AudioSource.PlayClipAtPoint (EnemyProcessor.ptr.enemyMoveSounds [landSoundIndex], Camera.main.transform.position, 1f);
 				if (landSoundIndex == 3) {
@@ -140,7 +140,7 @@ public class EnemyAI : MonoBehaviour {
 			if (!restCube) {
 				movement = Movement.Forward;
 				direction = 1;
-				// Uses the full scale, unlike the player's half; pivot is rounded the same way.
+				// Uses the full scale, unlike the player's half.
 				incVar = 1 * gameObject.transform.localScale.y;
 				rotVec = Vector3.back;
 				globVal = (int)globLoc.x;
@@ -203,8 +203,8 @@ public class EnemyAI : MonoBehaviour {
 				RotDirProcessor ("right");
 			}
 		}
-		// Clears every pending invoke, including the one queued each frame in Update.
-		CancelInvoke ();
+		// Clears the pending movement steps, queued each frame in Update.
+		CancelInvoke ("ProcessMovementRelativeToPlayer");
 	}
 
 	void RecomputeVector(){

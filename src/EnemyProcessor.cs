@@ -94,6 +94,7 @@ public class EnemyProcessor : MonoBehaviour
             scoreLst.Add(scoreArr[i]);
         }
         deathSoundPlayed = false;
+        enemyList.Clear();
 
         enemiesDisabled = false;
     }
@@ -193,6 +194,7 @@ public class EnemyProcessor : MonoBehaviour
             // argument.
             StartCoroutine("NeutralizeSequence", obj);
         }
+        enemyList.Clear();
     }
 
     /// <summary>

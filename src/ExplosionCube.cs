@@ -118,6 +118,8 @@ public class ExplosionCube : MonoBehaviour {
 
         Vector3[] myArr = {new Vector3(0.842f, -0.250f,-0.200f), new Vector3(0.816f, -0.250f, 0.812f),new Vector3(0.879f, -0.250f,-0.780f),new Vector3(-0.742f,-0.250f, -1.000f), new Vector3(-1.011f, -0.250f,0.441f),new Vector3(-0.467f,-0.250f, 0.948f), new Vector3(-1.000f, -0.250f,-0.267f), new Vector3(0.282f,-0.250f, -0.968f),
                           new Vector3(0.000f, 0.910f, -0.510f), new Vector3(-0.354f, 0.881f, 0f),new Vector3(-0.215f, 0.543f, 0.789f), new Vector3(-0.789f, 0.600f, 0.230f),new Vector3(-0.531f, 0.600f, -0.736f), new Vector3(0.456f, 0.334f, -0.725f),new Vector3(0.745f, 0.600f, 0.631f), new Vector3(0.186f, 0.901f, 0.123f)};
+        // Shuffled once, so each piece gets its own offset.
+        reshuffleList(myArr);
 
         foreach (Transform child in children)
         {
@@ -127,9 +129,6 @@ public class ExplosionCube : MonoBehaviour {
             {
                 if (count < 16)
                 {
-                    // The array is reshuffled for each piece, so two pieces can land on the same
-                    // offset.
-                    reshuffleList(myArr);
                     child.transform.position = transform.position;
                     child.transform.position = new Vector3(transform.position.x + myArr[count].x, transform.position.y + myArr[count].y, transform.position.z + myArr[count].z);
 

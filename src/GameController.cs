@@ -1012,14 +1012,17 @@ public float healthWarningThreshold;
 
 
 			// For levels 2 to 10 the difficulty is rebuilt by applying the level-up formula
-			// currLevel-1 times to the current values. Other levels use the saved values instead.
-			// These start from whatever is already in the fields, so calling this more than once
-			// makes the game harder each time.
+			// currLevel-1 times to the level-one values. Other levels use the saved values instead.
 			if(currLevel<11 && currLevel>1)
 			{
 
 
 				LevelNumTextScript.ptr.levelTxt.text= System.Convert.ToString(currLevel);
+
+				plateSpawnGapNew=12f;
+				plateExplosionDelayNew=20f;
+				enemyDuration = 15f;
+				enemyMoveTime = 2f;
 
 
 				for(int i=0; i< currLevel-1; i++)
@@ -1370,10 +1373,9 @@ public float healthWarningThreshold;
 		prevScoreCounter= 0;
 
 
-		// The counters become negative by the overlap, so a level-up happens at the threshold plus
-		// that amount. The overflow is not carried into the next level.
-		scoreCounter-= overlapCount;
-		prevScoreCounter-= overlapCount;
+		// The counters start from the overlap, so the overflow is carried into the next level.
+		scoreCounter+= overlapCount;
+		prevScoreCounter+= overlapCount;
 
 
 

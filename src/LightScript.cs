@@ -29,17 +29,15 @@ public class LightScript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// dateTime is captured once in Start, so the hour never changes here; only the minute
-		// comes from now.
-		currHour = dateTime.Hour;
+		currHour = DateTime.Now.Hour;
 		currMinutes = (currHour * 60) + DateTime.Now.Minute;
 
 		if (currHour != currStartHour || currMinutes != currStartMinutes)
 		{
 			currAngle = currMinutes * (360f / 2880f);
-			// Rotates by the full absolute difference from the previous angle; the stored angle
-			// itself is not updated.
+			// Rotates by the difference from the previous angle, which then becomes the new one.
 			transform.RotateAround(transform.position, Vector3.forward, Mathf.Abs(currStartAngle - currAngle));
+			currStartAngle = currAngle;
 			currStartHour = currHour;
 			currStartMinutes = currMinutes;
 		}

@@ -52,8 +52,8 @@ public class ObjectPoolerAndMaterialTag : MonoBehaviour {
 
 		for (int i = 0; i < pooledAmount; i ++) {
 
-			// Runs are sqrt(pooledAmount) long; 64 gives runs of 8, eight runs, which would index
-			// past the seven entries.
+			// Runs are sqrt(pooledAmount) long; 64 gives runs of 8, eight runs, the eighth taking
+			// the first entry again.
 			if (counter2 == Mathf.Sqrt(pooledAmount)) {
 
 				counter++;
@@ -69,9 +69,9 @@ public class ObjectPoolerAndMaterialTag : MonoBehaviour {
 			rend.sharedMaterial = baseMaterial;
 			// Reading rend.material makes a per-object material copy, so each plate keeps its own
 			// offset.
-			rend.material.mainTextureOffset = vecArr[counter];
+			rend.material.mainTextureOffset = vecArr[counter % vecArr.Length];
 
-			testObj.tag = plateTag[counter];
+			testObj.tag = plateTag[counter % plateTag.Length];
 			testObj.SetActive(false);
 			pooledObjects.Add(testObj);
 		}

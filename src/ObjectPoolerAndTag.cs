@@ -50,7 +50,7 @@ public class ObjectPoolerAndTag : MonoBehaviour {
 			}
 
 			GameObject testObj = Instantiate(pooledObject);
-			testObj.tag = plateTag[counter];
+			testObj.tag = plateTag[counter % plateTag.Length];
 			testObj.SetActive(false);
 			pooledObjects.Add(testObj);
 		}

@@ -11,9 +11,9 @@ public class ParentPlateScript : MonoBehaviour {
 	float elvHgt = 1f;
 
 	/// <summary>
-	/// The damping time is smoothTime times deltaTime, so at 60 fps it is about 0.83 seconds.
+	/// The damping time in seconds.
 	/// </summary>
-	float smoothTime = 50;
+	float smoothTime = 1f;
 
 	bool floatingEnabled = true;
 
@@ -32,7 +32,7 @@ public class ParentPlateScript : MonoBehaviour {
 
 		if (topTargetReached) {
 
-			float newY = Mathf.SmoothDamp(transform.position.y, 0.2f, ref yVelocity, smoothTime * Time.deltaTime);
+			float newY = Mathf.SmoothDamp(transform.position.y, 0.2f, ref yVelocity, smoothTime);
 			transform.position = new Vector3(transform.position.x, newY, transform.position.z);
 
 			// The climb restarts only once height falls inside the 0.15 to 0.25 band.
@@ -45,7 +45,7 @@ public class ParentPlateScript : MonoBehaviour {
 
 		} else {
 			
-			float newY2 = Mathf.SmoothDamp(transform.position.y, elvHgt, ref yVelocity, smoothTime * Time.deltaTime);
+			float newY2 = Mathf.SmoothDamp(transform.position.y, elvHgt, ref yVelocity, smoothTime);
 			transform.position = new Vector3(transform.position.x, newY2, transform.position.z);
 		}
 

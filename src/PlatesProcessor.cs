@@ -456,7 +456,7 @@ public class PlatesProcessor : MonoBehaviour
                 score -= 1;
                 ScoreProcessor.scoreProcScr.UpdateScore(score);
                 ScoreProcessor.scoreProcScr.levelUpCount--;
-                ScoreProcessor.scoreProcScr.levelUpCount = ScoreProcessor.scoreProcScr.levelUpCount - 1f - 1f;
+                ScoreProcessor.scoreProcScr.levelUpCount = ScoreProcessor.scoreProcScr.levelUpCount + 1f - 1f;
                 GameController.gameCntrlScr.prevScoreCounter = GameController.gameCntrlScr.scoreCounter;
                 GameController.gameCntrlScr.scoreCounter -= 1;
             }

@@ -125,6 +125,8 @@ namespace UnityEngine
 		public Quaternion rotation;
 		public Vector3 position, scale;
 		public Vector3 MultiplyPoint(Vector3 p) => rotation * Vector3.Scale(p, scale) + position;
+		// Exact for uniform scales.
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b) => new Matrix4x4 { position = a.MultiplyPoint(b.position), rotation = a.rotation * b.rotation, scale = Vector3.Scale(a.scale, b.scale) };
 	}
 
 	public struct Color

@@ -64,6 +64,7 @@ namespace UnityEngine
 			return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
 		}
 		public Matrix4x4 localToWorldMatrix => new Matrix4x4 { position = position, rotation = rotation, scale = lossyScale };
+		public Matrix4x4 worldToLocalMatrix => new Matrix4x4 { position = InverseTransformPoint(Vector3.zero), rotation = Quaternion.Inverse(rotation), scale = new Vector3(1 / lossyScale.x, 1 / lossyScale.y, 1 / lossyScale.z) };
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{

@@ -82,6 +82,7 @@ public class AdTests
 		Assert.Contains("NoCoinsPopup: Message SAVE PROGRESS?", Play.Do("show"));
 		Play.Do("click AdProcessorScript.ShowRewardedAdFromButton", "wait 1.5");
 		Assert.Equal(2, PlayerPrefs.GetFloat("Current Level"));
+		Assert.Equal(PlayerPrefs.GetFloat("Plate Spawn Gap"), Gc.plateSpawnGapNew);
 		Assert.Equal(2, Social.scores["LEADERBOARD_ID_HIGH_SCORE"]);
 		Assert.False(Gc.isArcade);
 		Assert.Contains("MainMenu", Play.Do("show"));

@@ -27,6 +27,16 @@ public class ArcadeTests
 		var taken = Pp.occList.ToList();
 		Play.Do("click GameController.ArcadeButton", "wait 0.5");
 		Assert.Equal(taken, Pp.occList);
+
+		// Pools of the default size, 64, run past the seven entries and start again from the first.
+		var plates64 = new GameObject("Plates64").AddComponent<ObjectPoolerAndMaterialTag>();
+		var grapes64 = new GameObject("Grapes64").AddComponent<ObjectPoolerAndTag>();
+		plates64.pooledObject = grapes64.pooledObject = Pp.platePoolerObj.GetComponent<ObjectPoolerAndMaterialTag>().pooledObject;
+		plates64.baseMaterial = new Material("Plates64");
+		plates64.Start();
+		grapes64.Start();
+		Assert.Equal(24, plates64.pooledObjects.Count(p => p.tag == "red"));
+		Assert.Equal(24, grapes64.pooledObjects.Count(p => p.tag == "purple"));
 	}
 
 	[Fact]
@@ -108,6 +118,7 @@ public class ArcadeTests
 		Assert.Equal("1", Score);
 		Board.CatchOne(Board.Face(-Board.Next().way));
 		Assert.Equal("0", Score);
+		Assert.Equal(0, ScoreProcessor.scoreProcScr.levelUpCount);
 	}
 
 	[Fact]
@@ -128,6 +139,7 @@ public class ArcadeTests
 	{
 		Play.Start("Heart%20Count=1");
 		Board.Arcade();
+		float cameraHeight = Camera.main.transform.position.y;
 		var plate = Board.Plate(2, 2, Board.Face(Vector3.up));
 		Play.Do("wait 23.3");
 		Assert.Equal("Death", plate.GetComponent<PlateExploder>().plateState);
@@ -138,6 +150,9 @@ public class ArcadeTests
 		Assert.Equal(0, PlayerPrefs.GetFloat("Heart Count"));
 		Assert.True(CubeRoll.ptr.isInvincible);
 		Assert.False(Gc.gameOver);
+		// The explosion's shake leaves the camera where it was.
+		Play.Do("wait 2.5");
+		Assert.Equal(cameraHeight, Camera.main.transform.position.y, 3);
 
 		Play.Start();
 		Board.Arcade();
@@ -157,6 +172,8 @@ public class ArcadeTests
 		Assert.False(SkullScript.ptr.isThrobbing);
 		Play.Do("wait 28");
 		Assert.True(SkullScript.ptr.isThrobbing);
+		Assert.InRange(CubeRoll.ptr.playerHealth, 20, 29);
+		Assert.True(AlarmLightScript.ptr.GetComponent<Renderer>().material.color == new Color(1, 0, 0, 0));
 		Assert.True(SkullScript.ptr.gameObject.activeSelf);
 		Assert.False(Gc.gameOver);
 		Play.Do("wait 15");
@@ -203,7 +220,7 @@ public class ArcadeTests
 		Play.Do("wait 15");
 		Assert.True(Gc.gameOver);
 
-		// A level-up (at 15) neutralises it.
+		// A level-up (at 15) neutralises it; the next (at 30) neutralises the same enemy, come back, once.
 		Play.Restart();
 		Board.Arcade();
 		for (int i = 0; i < 8; i++) Board.CatchOne();
@@ -211,8 +228,23 @@ public class ArcadeTests
 		for (int i = 0; i < 7; i++) Board.CatchOne();
 		Assert.Equal("5", LevelNumTextScript.ptr.levelTxt.text);
 		Assert.True(enemy.freeze);
-		Play.Do("wait 5");
+		float spin = Spin(enemy);
+		Play.Do("wait 3");
 		Assert.False(enemy.gameObject.activeSelf);
+		for (int i = 0; i < 8; i++) Board.CatchOne();
+		Assert.Same(enemy, Assert.Single(UnityEngine.Object.FindObjectsOfType<EnemyAI>()));
+		for (int i = 0; i < 7; i++) Board.CatchOne();
+		Assert.Equal("6", LevelNumTextScript.ptr.levelTxt.text);
+		Assert.Equal(spin, Spin(enemy), 3);
+	}
+
+	/// <summary>How far a neutralised enemy turns while it rises.</summary>
+	static float Spin(EnemyAI enemy)
+	{
+		Play.Do("wait 1.6");
+		Vector3 up = enemy.transform.rotation * Vector3.up;
+		Play.Do("wait 0.4");
+		return (enemy.transform.rotation * Vector3.up - up).magnitude;
 	}
 
 	[Fact]
