@@ -167,8 +167,7 @@ public class CubeBuyAndSelectMenuSlideScript : MonoBehaviour {
 				switch (touch.phase) {
 				case TouchPhase.Began:
 					touchStartPos = touch.position;
-					// Halved to match the halved touch delta below.
-					slideCurrentXVal = this.transform.localPosition.x * 0.5f;
+					slideCurrentXVal = this.transform.localPosition.x;
 					break;
 				case TouchPhase.Moved:
 					touchDirection = (touch.position - touchStartPos) * 0.5f;
@@ -199,17 +198,16 @@ public class CubeBuyAndSelectMenuSlideScript : MonoBehaviour {
 					// left
 					// go left
 					if (this.transform.localPosition.x < leftWall) {
-						// The 0.0000001 factor makes touch dragging leave the position at the
-						// stored start value in practice.
-						this.transform.localPosition = new Vector3 (slideCurrentXVal + touchDirection.x * 0.0000001f, this.transform.localPosition.y, this.transform.localPosition.z);
+						this.transform.localPosition = new Vector3 (slideCurrentXVal + touchDirection.x, this.transform.localPosition.y, this.transform.localPosition.z);
 					}
 					if (this.transform.localPosition.x > leftWall) {
+						StopCoroutine ("SnapToNearest");
 						StartCoroutine ("SnapToNearest");
 					}
 				} else if ((touchDirection.x < -60 && touchEnableMovement) || Input.GetKey ("right")) {
 					// go right
 					if (Mathf.Abs (this.transform.localPosition.x) < rightWall) {
-						this.transform.localPosition = new Vector3 (slideCurrentXVal + touchDirection.x * 0.0000001f, this.transform.localPosition.y, this.transform.localPosition.z);
+						this.transform.localPosition = new Vector3 (slideCurrentXVal + touchDirection.x, this.transform.localPosition.y, this.transform.localPosition.z);
 					}
 				}
 			}
@@ -249,6 +247,7 @@ public class CubeBuyAndSelectMenuSlideScript : MonoBehaviour {
 					this.transform.localPosition = new Vector3 (slideCurrentXVal + direction.x * 0.5f, this.transform.localPosition.y, this.transform.localPosition.z);
 				}
 				if (this.transform.localPosition.x > leftWall) {
+					StopCoroutine ("SnapToNearest");
 					StartCoroutine ("SnapToNearest");
 				}
 			} else if (direction.x < -60 && enableMovement) {

@@ -167,13 +167,15 @@ public class GooglePlaySetup : MonoBehaviour {
 	}
 
 	public void ThreeComboAchieved(){
-		// The stored flag is set when the request is made, whatever its result. threeComboStat is
-		// read only in Start, so the flag takes effect from the next session.
+		// The stored flag is set once the report succeeds. threeComboStat is read only in Start,
+		// so the flag takes effect from the next session.
 		if (threeComboStat == 0 && logInStatus == 1) {
 			Social.ReportProgress (ach_threeCombo, 100.0f, (bool success) => {
 				print ("six-combo achievement");
+				if (success) {
+					ZPlayerPrefs.SetInt("THREE_COMBO_STATUS", 1);
+				}
 			});
-			ZPlayerPrefs.SetInt("THREE_COMBO_STATUS", 1);
 		}
 	}
 

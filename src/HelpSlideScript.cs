@@ -60,6 +60,12 @@ public class HelpSlideScript : MonoBehaviour {
 			    break;
             }
         }
+		// Released past every point, it takes the last one.
+		if (point == gridPoints.Length)
+		{
+			point--;
+			targetGridVal = gridPoints[point] * -1f;
+		}
 		// Packed as floats, so the caller casts the index back to int.
 		float[] f = new float[2]{targetGridVal, (float)point};
 		return f;
@@ -110,10 +116,10 @@ public class HelpSlideScript : MonoBehaviour {
 					{
 						case TouchPhase.Began:
 							touchStartPos = touch.position;
-							slideCurrentXVal = transform.localPosition.x * 0.000001f;
+							slideCurrentXVal = transform.localPosition.x;
 						break;
 						case TouchPhase.Moved:
-							touchDirection = (touch.position - touchStartPos) * 0.000001f;
+							touchDirection = (touch.position - touchStartPos);
 							float[] waste = GetNearestGridIndex();
 								touchEnableMovement = true;
 						break;
@@ -134,10 +140,11 @@ public class HelpSlideScript : MonoBehaviour {
 				{
 					if (transform.localPosition.x < leftWall)
 					{
-						transform.localPosition = new Vector3(slideCurrentXVal + (touchDirection.x * 0.000000001f), transform.localPosition.y, transform.localPosition.z);
+						transform.localPosition = new Vector3(slideCurrentXVal + touchDirection.x, transform.localPosition.y, transform.localPosition.z);
 					}
 					if (transform.localPosition.x > leftWall)
 					{
+						StopCoroutine("SnapToNearest");
 						StartCoroutine("SnapToNearest");
 					}
 				}
@@ -146,7 +153,7 @@ public class HelpSlideScript : MonoBehaviour {
 					// Leftward movement is bounded by the absolute x staying under rightWall.
 					if (Mathf.Abs(transform.localPosition.x) < rightWall)
 					{
-						transform.localPosition = new Vector3(slideCurrentXVal + (touchDirection.x * 0.000000001f), transform.localPosition.y, transform.localPosition.z);
+						transform.localPosition = new Vector3(slideCurrentXVal + touchDirection.x, transform.localPosition.y, transform.localPosition.z);
 					}
 				}    
 			}
@@ -184,6 +191,7 @@ public class HelpSlideScript : MonoBehaviour {
 				// Overshooting leftWall triggers a snap back to the nearest grid point.
 				if (transform.localPosition.x > leftWall)
 				{
+					StopCoroutine("SnapToNearest");
 					StartCoroutine("SnapToNearest");
 				}
 				

@@ -23,7 +23,7 @@ public class MoveButtonsCosmetic : MonoBehaviour {
 		ptr = this;
 		// currPos is read once here, so later moves continue from the last animated height, not
 		// the transform.
-		currPos = transform.position.y;
+		currPos = transform.localPosition.y;
 	}
 
 	/// <summary>

@@ -63,6 +63,9 @@ public class NoCoinsMessage : MonoBehaviour {
 
 	public void EnableDisappearMain () {
 
+		// A slide in still under way stops, and the message slides away from where it is.
+		StopCoroutine("EnableAppear");
+		targetReached = true;
 		StartCoroutine("EnableDisappear");
 		GameController.gameCntrlScr.isArcadeButtonBlocked = false;
 
@@ -99,7 +102,6 @@ public class NoCoinsMessage : MonoBehaviour {
 
 	IEnumerator EnableDisappear () {
 
-		// Runs only while targetReached is true, which EnableAppear leaves set.
 		while (targetReached) {
 
 			currPosVal = Mathf.MoveTowards(currPosVal, returnPosVal, Time.deltaTime * 10000);
@@ -107,7 +109,7 @@ public class NoCoinsMessage : MonoBehaviour {
 
 			if (currPosVal == returnPosVal) {
 
-				targetReached = true;
+				targetReached = false;
 			}
 
 			yield return null;

@@ -73,6 +73,9 @@ public class NoCoinsPopupScript : MonoBehaviour {
 		outText.text = "GET MORE COINS!";
 		ButtonsGlobalScript.ptr.enableButtons = true;
 
+		// A slide in still under way stops, and the popup slides away from where it is.
+		StopCoroutine("EnableAppear");
+		targetReached = true;
 		StartCoroutine("EnableDisappear");
 		GameController.gameCntrlScr.isArcadeButtonBlocked = false;
 
@@ -139,7 +142,7 @@ public class NoCoinsPopupScript : MonoBehaviour {
 
 			if (currPosVal == returnPosVal) {
 
-				targetReached = true;
+				targetReached = false;
 			}
 
 			yield return null;

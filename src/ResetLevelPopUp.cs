@@ -86,7 +86,9 @@ public class ResetLevelPopUp : MonoBehaviour
 
         ButtonsGlobalScript.ptr.enableButtons = true;
 
-
+        // A slide in still under way stops, and the popup slides away from where it is.
+        StopCoroutine("EnableAppear");
+        targetReached = true;
         StartCoroutine("EnableDisappear");
 
 
@@ -171,7 +173,6 @@ public class ResetLevelPopUp : MonoBehaviour
 
     IEnumerator EnableDisappear()
     {
-        // Only runs if the appear slide finished; closing mid-slide leaves it where it is.
         while (targetReached == true)
         {
 

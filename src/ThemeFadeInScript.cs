@@ -27,6 +27,7 @@ public class ThemeFadeInScript : MonoBehaviour {
 
         rendColor = rend.sharedMaterial.color;
 
+        eventSystemObj = EventSystemMain.ptr.gameObject;
 
     }
 

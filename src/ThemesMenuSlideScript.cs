@@ -309,11 +309,10 @@ public class ThemesMenuSlideScript : MonoBehaviour {
                 switch (currTouch.phase)
                 {
 
-                    // The start x is recorded at half scale, matching the 0.5 factor applied to
-                    // the touch delta.
+                    // A drag moves the row by half the finger's travel from where it began.
                     case TouchPhase.Began:
                         touchStartPos = currTouch.position;
-                        slideCurrentXVal = transform.localPosition.x * 0.5f;
+                        slideCurrentXVal = transform.localPosition.x;
                         break;
 
                     case TouchPhase.Moved:
@@ -372,10 +371,11 @@ public class ThemesMenuSlideScript : MonoBehaviour {
 
                     if (transform.localPosition.x < leftWall)
                     {
-                        transform.localPosition = new Vector3(slideCurrentXVal + touchDirection.x * 0.0000001f, transform.localPosition.y, transform.localPosition.z);
+                        transform.localPosition = new Vector3(slideCurrentXVal + touchDirection.x, transform.localPosition.y, transform.localPosition.z);
                     }
                     if (transform.localPosition.x > leftWall)
                     {
+                        StopCoroutine("SnapToNearestThemObject");
                         StartCoroutine("SnapToNearestThemObject");
                     }
 
@@ -386,7 +386,7 @@ public class ThemesMenuSlideScript : MonoBehaviour {
 
                     if (Mathf.Abs(transform.localPosition.x) < rightWall)
                     {
-                        transform.localPosition = new Vector3(slideCurrentXVal + touchDirection.x * 0.0000001f, transform.localPosition.y, transform.localPosition.z);
+                        transform.localPosition = new Vector3(slideCurrentXVal + touchDirection.x, transform.localPosition.y, transform.localPosition.z);
                     }
 
 
@@ -458,6 +458,7 @@ public class ThemesMenuSlideScript : MonoBehaviour {
                 }
                 if (transform.localPosition.x > leftWall)
                 {
+                    StopCoroutine("SnapToNearestThemObject");
                     StartCoroutine("SnapToNearestThemObject");
                 }
                 

@@ -90,6 +90,8 @@ public class SettingsTests
 		Play.Do("drag 700 900 350 900", "wait 1");
 		Assert.Equal(-400, HelpSlideScript.ptr.transform.localPosition.x);
 		Assert.Equal(-60, DotMoveScript.ptr.transform.localPosition.x);
+		Play.Do("swipe 700 900 350 900", "wait 1");
+		Assert.Equal(-800, HelpSlideScript.ptr.transform.localPosition.x);
 		string closed = Play.Do("click HelpPopupScript.EnableDisappearHelpMain", "wait 0.5", "show");
 		Assert.DoesNotContain("HelpPopup", closed);
 		Assert.Contains("GameTexts", closed);

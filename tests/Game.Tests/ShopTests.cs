@@ -44,6 +44,9 @@ public class ShopTests
 		var item = row.GetChild(1).GetComponent<SelectableCubeRotation>();
 		Assert.True(item.enlarged && item.enableFocusAnim);
 		Assert.True(row.GetChild(5).gameObject.activeSelf);
+		// A finger's swipe moves a row on from where it is, as a drag does.
+		Play.Do("swipe 600 900 360 900", "wait 1");
+		Assert.Equal(-240, row.localPosition.x);
 		Assert.Contains("Text Tap to Spin", Play.Do("drag 900 900 -900 900", "wait 1", "show"));
 		Assert.Equal(-360, row.localPosition.x);
 		Assert.Contains("Text Extra Life", Play.Do("drag -900 900 900 900", "wait 1", "show"));
@@ -53,6 +56,8 @@ public class ShopTests
 		var themes = ThemesMenuSlideScript.ptr.transform;
 		Assert.Contains("Text GRAPEVINE", Play.Do("drag 600 900 360 900", "wait 1", "show"));
 		Assert.Equal(-120, themes.localPosition.x);
+		Play.Do("swipe 600 900 360 900", "wait 1");
+		Assert.Equal(-240, themes.localPosition.x);
 		Assert.Contains("Text COMING SOON!", Play.Do("drag 900 900 -900 900", "wait 1", "show"));
 		Assert.Equal(-480, themes.localPosition.x);
 	}
