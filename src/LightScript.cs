@@ -29,8 +29,9 @@ public class LightScript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		currHour = DateTime.Now.Hour;
-		currMinutes = (currHour * 60) + DateTime.Now.Minute;
+		dateTime = DateTime.Now;
+		currHour = dateTime.Hour;
+		currMinutes = (currHour * 60) + dateTime.Minute;
 
 		if (currHour != currStartHour || currMinutes != currStartMinutes)
 		{
