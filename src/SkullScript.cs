@@ -16,7 +16,7 @@ public class SkullScript : MonoBehaviour
   }
   void Start()
   {
-    Vector3 healthBarPosition = ((Component) HealthMainContainerScript.ptr).gameObject.transform.GetChild(0).transform.position;
+    Vector3 healthBarPosition = HealthMainContainerScript.ptr.gameObject.transform.GetChild(0).transform.position;
     this.skullExpandLoc = new Vector3(healthBarPosition.x, healthBarPosition.y + this.skullExpandHealthBarOffset, healthBarPosition.z);
     // Deactivates right after caching the health-bar spot, so the skull stays hidden until
     // something enables it. Start runs only once, so this location is never refreshed later.
@@ -27,7 +27,7 @@ public class SkullScript : MonoBehaviour
     // Runs on every enable, so all three animator flags are cleared before each new showing and no
     // earlier animation carries over.
     this.skull = this.gameObject.transform.GetChild(0);
-    this.skullCntrl = ((Component) this.skull).gameObject.GetComponent<Animator>();
+    this.skullCntrl = this.skull.gameObject.GetComponent<Animator>();
     this.skullCntrl.SetBool("SkullRise", false);
     this.skullCntrl.SetBool("SkullExpand", false);
     this.skullCntrl.SetBool("SkullAppear", false);
@@ -47,7 +47,7 @@ public class SkullScript : MonoBehaviour
   {
     // Uses the cube's local position as a world position. The two match only while the cube has no
     // offset parent.
-    Vector3 localPosition = ((Component) CubeRoll.ptr).gameObject.transform.localPosition;
+    Vector3 localPosition = CubeRoll.ptr.gameObject.transform.localPosition;
     this.gameObject.transform.position = new Vector3(localPosition.x, localPosition.y + this.skullDiePlayerOffset, localPosition.z);
     this.skullCntrl.SetBool("SkullAppear", true);
     this.StartCoroutine("SkullDieSeq");
@@ -58,6 +58,6 @@ public class SkullScript : MonoBehaviour
     this.skullCntrl.SetBool("SkullRise", true);
     // After the rise has had three seconds to play, the object hides itself.
     yield return new WaitForSeconds(3f);
-    ((Component) this).gameObject.SetActive(false);
+    this.gameObject.SetActive(false);
   }
 }
