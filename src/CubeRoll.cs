@@ -260,8 +260,8 @@ public class CubeRoll : MonoBehaviour {
 
 	void Spin() {
 		// Each call turns 30 degrees, so a spin completes over three frames, at 90.
-		transform.RotateAround (transform.position, Vector3.up, (int)Mathf.RoundToInt(30.0f) );
-		rotAng += (int)Mathf.RoundToInt(30.0f);
+		transform.RotateAround (transform.position, Vector3.up, Mathf.RoundToInt(30.0f) );
+		rotAng += Mathf.RoundToInt(30.0f);
 
 		if(!spinClipPlayed && rotAng == 30){
 			if (!gameCntrlSrc.disableAudio) {

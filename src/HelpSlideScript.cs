@@ -67,7 +67,7 @@ public class HelpSlideScript : MonoBehaviour {
 			targetGridVal = gridPoints[point] * -1f;
 		}
 		// Packed as floats, so the caller casts the index back to int.
-		float[] f = new float[2]{targetGridVal, (float)point};
+		float[] f = new float[2]{targetGridVal, point};
 		return f;
 	}
 

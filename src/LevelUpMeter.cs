@@ -23,7 +23,7 @@ public class LevelUpMeter : MonoBehaviour {
 
 	public void IncrementMeter(float scoreVal) {
 		// The bar grows by inc times the score on every call.
-		float incVal = (float)(inc * scoreVal);
-		gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x + (float)(incVal), 1f, 1f);
+		float incVal = inc * scoreVal;
+		gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x + incVal, 1f, 1f);
 	}
 }
