@@ -196,7 +196,7 @@ public class CubeRoll : MonoBehaviour {
 		transform.RotateAround (rotPnt, rotVec, direction * (currStrength - prevStrength));
 		prevStrength = currStrength;
 		// Exact equality holds because MoveTowards returns maxStrength once it is reached.
-		if(currStrength == 90f) {
+		if(currStrength == maxStrength) {
 			if (!gameCntrlSrc.disableAudio) {
 				AudioSource.PlayClipAtPoint (clip, Camera.main.transform.position, 0.25f);
 			}

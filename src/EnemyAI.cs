@@ -118,7 +118,7 @@ public class EnemyAI : MonoBehaviour {
 				}
 			}
 		}
-		if(currStrength == 90f) {
+		if(currStrength == maxStrength) {
 			rotAng = 0;
 			currStrength = 0;
 			prevStrength = 0;
