@@ -324,7 +324,7 @@ public class PlatesProcessor : MonoBehaviour
                 done3x = true;
                 StopTheClock3x();
                 ThreeXScript.ptr.transform.position = CubeRoll.ptr.transform.position;
-                ThreeXScript.ptr.Enable4XChild();
+                ThreeXScript.ptr.Enable3XChild();
                 ComboRingEffect.ptr.EnableRingEffectMain();
                 // The coin total lives only in the UI text, so it is parsed, incremented and
                 // written back. The text must hold a plain integer.

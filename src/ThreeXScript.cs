@@ -20,7 +20,7 @@ public class ThreeXScript : MonoBehaviour {
 	/// Enabling the first child runs its OnEnable each time, which restarts any rise and timer on
 	/// it.
 	/// </summary>
-	public void Enable4XChild()
+	public void Enable3XChild()
 	{
 		child.gameObject.SetActive(true);
 	}
