@@ -1728,7 +1728,7 @@ public float healthWarningThreshold;
 			}
 
 
-			// A count of 16 appears to mean the pooled plates are available. Before any score, the
+			// A count of 16 means every tile of the 4x4 board is free. Before any score, the
 			// first spawn is delayed by 1.5 seconds; after that it runs at once.
 			if(PlatesProcessor.platesProcScr.list.Count==16)
 			{

@@ -4,7 +4,7 @@ public class MainMenuScript : MonoBehaviour {
 	public bool mainMenuAway;
 
 	/// <summary>
-	/// These methods have no callers shown; the names suggest animation events.
+	/// The main menu's animation clips call these as animation events.
 	/// </summary>
 	void SetMainMenuAwayBoolTrue()
 	{

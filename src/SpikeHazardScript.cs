@@ -62,8 +62,8 @@ public class SpikeHazardScript : MonoBehaviour {
 
 
     /// <summary>
-    /// This has no callers in the shown code, so it is presumably invoked by name, for example from
-    /// an animation event.
+    /// Called by an animation event of the AnimateSpikeHazard clip, as are ContractShadow,
+    /// EnableShake and DisableShake.
     /// </summary>
     void EnableShadowWork()
     {

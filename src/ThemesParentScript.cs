@@ -6,7 +6,7 @@ public class ThemesParentScript : MonoBehaviour {
     public static ThemesParentScript ptr;
 
     /// <summary>
-    /// This is filled in the inspector. Nothing shown here reads it.
+    /// ThemesProcessor fills this with the children in order at Start and shows one theme from it.
     /// </summary>
     public List<Transform> themesList = new List<Transform>();
 
